@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class StoreLinkOpener : MonoBehaviour
+{
+    public StoreLinkOpener()
+    {
+    }
+
+    /// <summary>
+    /// Unity calls this only if this object has a Collider.
+    /// </summary>
+    public virtual void OnMouseDown()
+    {
+        UnityEngine.Application.OpenURL("https://play.google.com/store/apps/details?id=com.Velmetia.RealCarParking");
+    }
+}

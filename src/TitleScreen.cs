@@ -1,0 +1,44 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class TitleScreen : MonoBehaviour
+{
+    public GUIText taptostart;
+
+    public void Update()
+    {
+        // Alpha swings between -1 and 1 about every 2.1 s, so the prompt blinks.
+        float alpha = Mathf.Sin(Time.time * 3);
+        Color textColor = taptostart.color;
+        textColor.a = alpha;
+        taptostart.color = textColor;
+
+        int i = 0;
+        int j = 0;
+        Touch[] tempArray = Input.touches;
+        for (int k = tempArray.Length; j < k; j++)
+        {
+            if (!(tempArray[j].phase == TouchPhase.Ended) && !(tempArray[j].phase == TouchPhase.Canceled))
+                i++;
+        }
+        // Any touch not ended or canceled starts the delayed load.
+        if (i > 0)
+            StartCoroutine_Auto(Gecikme());
+
+        // Escape also reports the Android back key.
+        if (Input.GetKey(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
+    }
+
+    public IEnumerator Gecikme()
+    {
+        yield return new WaitForSeconds(1.5f);
+        Application.LoadLevel(1);
+    }
+}
