@@ -179,7 +179,7 @@ public class arabaKontrolCamaro : MonoBehaviour
 
     public void brakeDurumoff()
     {
-        brakedurum = true;
+        brakedurum = false;
         gasdurum = false;
         WheelRR.brakeTorque = 0;
         WheelRL.brakeTorque = 0;
