@@ -5,9 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-namespace Boo.Lang.Runtime { }
-namespace UnityScript.Lang { }
-
 namespace UnityEngine
 {
     public class GameObject
