@@ -15,16 +15,14 @@ public class TitleScreen : MonoBehaviour
         textColor.a = alpha;
         taptostart.color = textColor;
 
-        int i = 0;
-        int j = 0;
-        Touch[] tempArray = Input.touches;
-        for (int k = tempArray.Length; j < k; j++)
+        int heldTouches = 0;
+        foreach (Touch touch in Input.touches)
         {
-            if (!(tempArray[j].phase == TouchPhase.Ended) && !(tempArray[j].phase == TouchPhase.Canceled))
-                i++;
+            if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
+                heldTouches++;
         }
         // Any touch not ended or canceled starts the delayed load.
-        if (i > 0)
+        if (heldTouches > 0)
             StartCoroutine_Auto(Gecikme());
 
         // Escape also reports the Android back key.
