@@ -194,10 +194,9 @@ public class arabaKontrolCamaro : MonoBehaviour
     }
     public void gasDurum()
     {
-        bool forward = true;
         brakedurum = false;
         gasdurum = true;
-        if (vitesmi == forward)
+        if (vitesmi)
         {
             motorInputTouch = 1;
             WheelRR.brakeTorque = 0;
@@ -207,7 +206,7 @@ public class arabaKontrolCamaro : MonoBehaviour
             Rgeri.GetComponent<Light>().intensity = 0.2f;
             Debug.Log(motorInputTouch);
         }
-        else if (!(vitesmi))
+        else if (!vitesmi)
         {
             motorInputTouch = -1;
             WheelRR.brakeTorque = 0;
