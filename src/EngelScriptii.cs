@@ -19,8 +19,4 @@ public class EngelScriptii : MonoBehaviour
             Application.LoadLevel(Application.loadedLevel);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

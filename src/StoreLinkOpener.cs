@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class StoreLinkOpener : MonoBehaviour
 {
-    public StoreLinkOpener()
-    {
-    }
-
     /// <summary>
     /// Unity calls this only if this object has a Collider.
     /// </summary>
