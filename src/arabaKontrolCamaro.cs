@@ -81,7 +81,7 @@ public class arabaKontrolCamaro : MonoBehaviour
     public void Start()
     {
 
-        csScript = (Steering)GetComponent("Steering");
+        csScript = GetComponent<Steering>();
 		
         ilerigit.SetActive(false);
         gerigit.SetActive(true);

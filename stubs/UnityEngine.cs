@@ -40,8 +40,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-
-        public Component GetComponent(string type) => gameObject.components.Find(c => c.GetType().Name == type);
     }
 
     public class Behaviour : Component
