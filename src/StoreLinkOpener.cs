@@ -9,6 +9,6 @@ public class StoreLinkOpener : MonoBehaviour
     /// </summary>
     public virtual void OnMouseDown()
     {
-        UnityEngine.Application.OpenURL("https://play.google.com/store/apps/details?id=com.Velmetia.RealCarParking");
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.Velmetia.RealCarParking");
     }
 }
