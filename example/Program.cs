@@ -1,4 +1,4 @@
-// The example host: it plays Unity's part for the scripts in src/, which it runs job by job.
+// The example host: it plays Unity's part for the scripts in src/, which it runs one after another.
 using System;
 using UnityEngine;
 
